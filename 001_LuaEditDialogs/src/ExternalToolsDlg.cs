@@ -151,7 +151,10 @@ namespace LuaEdit.Dialogs
 
             if (lstTools.SelectedItem != null)
             {
-                _currentBindingSource = new BindingSource();
+                // One binding source serves every tool: Mono never unhooks a cleared binding from
+                // its control, so a source per tool let a tool shown earlier take the fields' edits.
+                if (_currentBindingSource == null)
+                    _currentBindingSource = new BindingSource();
                 _currentBindingSource.DataSource = lstTools.SelectedItem as ExternalTool;
                 // Each property may be bound only once per control, so old bindings are cleared
                 // before rebinding.
