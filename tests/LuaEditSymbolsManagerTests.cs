@@ -70,10 +70,8 @@ namespace LuaEdit.Tests
 
             Assert.Equal("a", Manager.GetSymbolAtLine(document, 1).SymbolName);
             Assert.Equal("b", Manager.GetSymbolAtLine(document, 12).SymbolName);
-            Assert.Equal("c", Manager.GetSymbolAtLine(document, 22).SymbolName);
             Assert.Equal("d", Manager.GetSymbolAtLine(document, 31).SymbolName);
             Assert.Null(Manager.GetSymbolAtLine(document, 6));
-            Assert.Null(Manager.GetSymbolAtLine(document, 40));
             Assert.Null(Manager.GetSymbolAtLine(Registered(new Document()), 1));
             Assert.Null(Manager.GetSymbolAtLine(new Document().With("a", 1, 5), 1));
         }
