@@ -72,7 +72,7 @@ namespace LuaEdit.Tests
         }
 
         /// <summary>
-        /// Runs the action while a timer closes, unanswered, any modal box it opens; returns their types.
+        /// Runs the action while a timer closes, unanswered, any modal box it opens; returns those boxes.
         /// </summary>
         List<Form> RunClosingBoxes(Action action)
         {
