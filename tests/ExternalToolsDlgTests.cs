@@ -44,11 +44,10 @@ namespace LuaEdit.Tests
             File.WriteAllText(DataFile, "<ExternalToolsCollection><ExternalTools>" + tools + "</ExternalTools></ExternalToolsCollection>");
         }
 
-        ExternalToolsDlg Open()
+        void Open()
         {
             _dialog = new ExternalToolsDlg();
             _dialog.Show();
-            return _dialog;
         }
 
         T Get<T>(string name)
