@@ -137,6 +137,12 @@ namespace LuaEdit.Tests
         [Fact]
         public void MoveUpAndDownKeepEditsAndStopAtTheEnds()
         {
+            Open();
+            Click("btnMoveUp");
+            Click("btnMoveDown");
+            Assert.Empty(List.Items);
+            _dialog.Dispose();
+
             SaveTools("A", 0, "B", 1, "C", 2);
             Open();
             List.SelectedIndex = 1;

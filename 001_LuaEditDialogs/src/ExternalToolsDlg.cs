@@ -305,10 +305,10 @@ namespace LuaEdit.Dialogs
         {
             string extension = string.IsNullOrEmpty(txtCmd.Text) ? string.Empty : Path.GetExtension(txtCmd.Text);
 
-            // Both options are enabled only when the command has an extension other than ".exe".
-            // "run.bat" enables them, and "run.exe" or "run" disables them.
-            chkCloseOnExit.Enabled = !string.IsNullOrEmpty(extension) && extension != ".exe";
-            chkUseOutputWindow.Enabled = !string.IsNullOrEmpty(extension) && extension != ".exe";
+            // Both options are enabled only when the command has an extension other than ".exe", in
+            // any case. "run.bat" enables them, and "run.exe", "RUN.EXE" or "run" disables them.
+            chkCloseOnExit.Enabled = !string.IsNullOrEmpty(extension) && !extension.Equals(".exe", StringComparison.InvariantCultureIgnoreCase);
+            chkUseOutputWindow.Enabled = !string.IsNullOrEmpty(extension) && !extension.Equals(".exe", StringComparison.InvariantCultureIgnoreCase);
             // The Unicode option depends on the output window being both enabled and checked.
             chkTreatOutputAsUnicode.Enabled = chkUseOutputWindow.Enabled && chkUseOutputWindow.Checked;
         }
@@ -500,6 +500,7 @@ namespace LuaEdit.Dialogs
             // btnMoveUp
             // 
             this.btnMoveUp.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.btnMoveUp.Enabled = false;
             this.btnMoveUp.Location = new Point(399, 138);
             this.btnMoveUp.Name = "btnMoveUp";
             this.btnMoveUp.Size = new Size(83, 26);
@@ -511,6 +512,7 @@ namespace LuaEdit.Dialogs
             // btnMoveDown
             // 
             this.btnMoveDown.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.btnMoveDown.Enabled = false;
             this.btnMoveDown.Location = new Point(399, 170);
             this.btnMoveDown.Name = "btnMoveDown";
             this.btnMoveDown.Size = new Size(83, 26);
