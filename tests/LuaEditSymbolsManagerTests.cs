@@ -93,7 +93,7 @@ namespace LuaEdit.Tests
         }
 
         [Fact]
-        public void UnregisteredDocumentIgnoresLaterParsing()
+        public void UnregisteringDropsTheDocumentsSymbolsAndIgnoresLaterParsing()
         {
             Document document = Registered(new Document().With("a", 1, 5));
 
@@ -101,6 +101,7 @@ namespace LuaEdit.Tests
             document.With("late", 7, 8).Parse();
 
             Assert.False(Manager.SymbolsByDocuments.ContainsKey(document));
+            Assert.Empty(NameEntries("a", document));
             Assert.Empty(NameEntries("late", document));
         }
     }

@@ -162,6 +162,10 @@ namespace LuaEdit.Symbols
                 // A new EventHandler unsubscribes the earlier one because delegates compare equal
                 // when their target and method match.
                 editableDoc.DocumentParsingCompleted -= new EventHandler(OnDocumentParsingCompleted);
+                // Its symbols leave the name index too, so lookups by name no longer return them
+                foreach (ILuaEditSymbol symbol in _symbolsByDocuments[editableDoc])
+                    if (_allSymbolsByName.ContainsKey(symbol.SymbolName))
+                        _allSymbolsByName[symbol.SymbolName].Remove(symbol);
                 _symbolsByDocuments.Remove(editableDoc);
             }
         }
