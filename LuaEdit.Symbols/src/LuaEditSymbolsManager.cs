@@ -8,9 +8,9 @@ namespace LuaEdit.Symbols
 {
     public class LuaEditSymbolsManagerException : Exception
     {
-        public LuaEditSymbolsManagerException(string messsage) : base(messsage) { }
-        public LuaEditSymbolsManagerException(string messsage, Exception innerException) :
-            base(messsage, innerException) { }
+        public LuaEditSymbolsManagerException(string message) : base(message) { }
+        public LuaEditSymbolsManagerException(string message, Exception innerException) :
+            base(message, innerException) { }
     }
 
     public class LuaEditSymbolsManager
@@ -94,7 +94,7 @@ namespace LuaEdit.Symbols
                     select x
                 );
 
-            // Reindex every symbol from in all symbols by name
+            // Reindex every symbol of this document in all symbols by name
             foreach (ILuaEditSymbol symbol in _symbolsByDocuments[editableDoc])
             {
                 if (!_allSymbolsByName.ContainsKey(symbol.SymbolName))
