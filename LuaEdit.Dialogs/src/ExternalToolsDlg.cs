@@ -229,25 +229,25 @@ namespace LuaEdit.Dialogs
 
         void btnMoveUp_Click(object sender, EventArgs e)
         {
-            ExternalTool temp = lstTools.Items[lstTools.SelectedIndex] as ExternalTool;
+            ExternalTool selectedTool = lstTools.Items[lstTools.SelectedIndex] as ExternalTool;
             // Make sure we commit the data-binding changes 
             DataBindingCommitValues();
-            // temp.Index still holds the old position here because ResetIndices runs only after
-            // the move.
-            lstTools.Items.RemoveAt(temp.Index);
-            lstTools.Items.Insert(temp.Index - 1, temp);
-            lstTools.SelectedIndex = temp.Index - 1;
+            // selectedTool.Index still holds the old position here because ResetIndices runs only
+            // after the move.
+            lstTools.Items.RemoveAt(selectedTool.Index);
+            lstTools.Items.Insert(selectedTool.Index - 1, selectedTool);
+            lstTools.SelectedIndex = selectedTool.Index - 1;
             ResetIndices();
         }
 
         void btnMoveDown_Click(object sender, EventArgs e)
         {
-            ExternalTool temp = lstTools.Items[lstTools.SelectedIndex] as ExternalTool;
+            ExternalTool selectedTool = lstTools.Items[lstTools.SelectedIndex] as ExternalTool;
             // Make sure we commit the data-binding changes 
             DataBindingCommitValues();
-            lstTools.Items.RemoveAt(temp.Index);
-            lstTools.Items.Insert(temp.Index + 1, temp);
-            lstTools.SelectedIndex = temp.Index + 1;
+            lstTools.Items.RemoveAt(selectedTool.Index);
+            lstTools.Items.Insert(selectedTool.Index + 1, selectedTool);
+            lstTools.SelectedIndex = selectedTool.Index + 1;
             ResetIndices();
         }
 
@@ -383,8 +383,7 @@ namespace LuaEdit.Dialogs
                 {
                     // The list holds the objects returned by Clone, not the deserialized ones kept
                     // in _externalToolsCollection.
-                    ExternalTool addTool = tool.Clone() as ExternalTool;
-                    lstTools.Items.Add(addTool);
+                    lstTools.Items.Add(tool.Clone());
                 }
                 _lastLoadExternalToolCount = _externalToolsCollection.ExternalTools.Length;
 
